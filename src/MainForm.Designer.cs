@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace drabedor
+{
+    public partial class MainForm : Form
+    {
+    }
+}
