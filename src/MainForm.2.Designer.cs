@@ -343,6 +343,7 @@ namespace drabedor
 			P2_Tab.Height = MainTab.DisplayRectangle.Top + P2_Tab.Padding.Y;
 			P2_Tab.Width = MainTabPage1.Width;
 			P2_Tab.Refresh();
+			_ = P2_Tab.Handle; // Monoではハンドル作成後でないとRowCountが数えられない
 			while (P2_Tab.RowCount == 1)
 				P2_Tab.Width = P2_Tab.Width - 1;
 			P2_Tab.Width = P2_Tab.Width + (P2_Tab.Padding.X + 1);
@@ -482,6 +483,7 @@ namespace drabedor
 			P3_Tab.Height = MainTab.DisplayRectangle.Top + P3_Tab.Padding.Y;
 			P3_Tab.Width = MainTabPage1.Width;
 			P3_Tab.Refresh();
+			_ = P3_Tab.Handle; // Monoではハンドル作成後でないとRowCountが数えられない
 			while (P3_Tab.RowCount == 1)
 				P3_Tab.Width = P3_Tab.Width - 1;
 			P3_Tab.Width = P3_Tab.Width + (P3_Tab.Padding.X + 1);
@@ -612,6 +614,7 @@ namespace drabedor
 			P4_Tab.Height = MainTab.DisplayRectangle.Top + P4_Tab.Padding.Y;
 			P4_Tab.Width = MainTabPage1.Width;
 			P4_Tab.Refresh();
+			_ = P4_Tab.Handle; // Monoではハンドル作成後でないとRowCountが数えられない
 			while (P4_Tab.RowCount == 1)
 				P4_Tab.Width = P4_Tab.Width - 1;
 			P4_Tab.Width = P4_Tab.Width + (P4_Tab.Padding.X + 1);
