@@ -313,6 +313,9 @@ namespace drabedor
 			if (SaveDataString == "4"+"E4D07E9")
 			{
 				this.SaveDataFilePath = filePath;
+				this.SaveData1.SaveDataFilePath = filePath;
+				// このサイズのファイルはセーブデータ1件(0番)のみ
+				this.SaveDataStatus[0] = 1;
 				ResultFlag = true;
 			}
 			ReadDataFile.Close();

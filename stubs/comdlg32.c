@@ -37,20 +37,16 @@ static int ask(OPENFILENAME *ofn)
 {
     char line[4096];
     const char *answer = getenv("COMDLG32_FILE");
-    const char *p;
     size_t len;
 
     if (ofn == NULL || ofn->lpstrFile == NULL || ofn->nMaxFile < 1)
         return 0;
     if (answer == NULL) {
         fprintf(stderr, "%s\n", ofn->lpstrTitle != NULL ? ofn->lpstrTitle : "");
-        /* The filter is pairs of description and pattern, each ended by NUL, then one more NUL. */
-        for (p = ofn->lpstrFilter; p != NULL && *p != '\0'; p += strlen(p) + 1) {
-            fprintf(stderr, "  %s\n", p);
-            p += strlen(p) + 1;
-            if (*p == '\0')
-                break;
-        }
+        /* The filter is pairs of description and pattern split by NUL; Mono passes it only up
+           to its first NUL, so the first description is all that arrives. */
+        if (ofn->lpstrFilter != NULL)
+            fprintf(stderr, "  %s\n", ofn->lpstrFilter);
         fprintf(stderr, "path (empty line cancels): ");
         fflush(stderr);
         if (fgets(line, sizeof line, stdin) == NULL)
