@@ -18,6 +18,9 @@ namespace drabedor
 			// SaveDataEditにMainFormを設定
 			this.SaveDataEdit.MainForm = this;
 
+			// 設定ファイルの読み込み
+			this.SaveDataEdit.LoadIniFile();
+
 			// ゲームタイトルの設定
 			this.SaveDataEdit.SetGameTitle("Tales of Vesperia");
 
