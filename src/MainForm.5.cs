@@ -21,8 +21,9 @@ namespace drabedor
 
      void MainForm_FormClosed(object sender, FormClosedEventArgs e)
      {
-      // Only the scenario save file is released here when the window closes.
+      // Both views' files are released, so no work file stays beside the exe.
       SaveDataEdit.CloseScenarioDataFile();
+      SaveDataEdit.CloseSystemDataFile();
      }
 
      void MainForm_Move(object sender, EventArgs e)

@@ -52,6 +52,9 @@ namespace drabedor.Tests
                 File.WriteAllBytes(WorkFile, new byte[BlockSize]);
                 form.ReLoadButton.PerformClick();
                 Assert.Equal(work, File.ReadAllBytes(WorkFile));
+
+                form.Close();
+                Assert.False(File.Exists(WorkFile));
             }
         }
 
