@@ -1,6 +1,6 @@
 /*
  * Stand-in for Windows' Comdlg32 (GetOpenFileName, GetSaveFileName), which these machines lack.
- * It is not a file dialog: it prints the dialog's title and the filter's descriptions on
+ * It is not a file dialog: it prints the dialog's title and the first filter description on
  * standard error and reads the chosen path, one line, from standard input. An empty line or
  * end of input is Cancel. Where COMDLG32_FILE is set, its value is the answer and nothing is
  * asked. Built by src/drabedor.csproj as libcomdlg32.so and mapped in src/App.config.
