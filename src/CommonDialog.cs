@@ -33,12 +33,12 @@ namespace drabedor
         {
             OpenFileName ofn = new OpenFileName();
 
-            // 76 is the byte size of OpenFileName as declared, with 4-byte pointers and handles:
-            // seventeen 4-byte fields plus two 2-byte fields, 17 × 4 + 2 × 2 = 76.
-            ofn.lStructSize = 76;     //構造体のサイズ
+            // The byte size of OpenFileName as marshalled, which follows the pointer size of the
+            // process: 76 for a 32-bit one, 136 for a 64-bit one.
+            ofn.lStructSize = Marshal.SizeOf(ofn);     //構造体のサイズ
             //OpenFileNameの構造体のデータを埋める
-            ofn.hwndOwner = int.Parse(lngHWnd.ToString()); //親ウィンドウのハンドル
-            ofn.hInstance = int.Parse(lngHWnd.ToString()); //アプリケーションinstance
+            ofn.hwndOwner = lngHWnd; //親ウィンドウのハンドル
+            ofn.hInstance = lngHWnd; //アプリケーションinstance
             ofn.lpstrFilter = strFilter;                          //ファイルのフィルタ条件
             // The filter index is 1-based, so 1 selects the first pair in strFilter.
             ofn.nFilterIndex = 1;                                 //フィルタ条件のデフォルトIndex
@@ -82,10 +82,10 @@ namespace drabedor
         {
             OpenFileName ofn = new OpenFileName();
 
-            ofn.lStructSize = 76;     //構造体のサイズ
+            ofn.lStructSize = Marshal.SizeOf(ofn);     //構造体のサイズ
             //OpenFileNameの構造体のデータを埋める
-            ofn.hwndOwner = int.Parse(lngHWnd.ToString()); //親ウィンドウのハンドル
-            ofn.hInstance = int.Parse(lngHWnd.ToString()); //アプリケーションinstance
+            ofn.hwndOwner = lngHWnd; //親ウィンドウのハンドル
+            ofn.hInstance = lngHWnd; //アプリケーションinstance
             ofn.lpstrFilter = strFilter;                          //ファイルのフィルタ条件
             ofn.nFilterIndex = 1;                                 //フィルタ条件のデフォルトIndex
             ofn.lpstrFile = new string(new char[256]);         // selected file name
@@ -117,11 +117,11 @@ namespace drabedor
         {
             /// <summary>
             /// Field order and types must match the native OPENFILENAME layout. Sequential layout
-            /// marshals the fields in declaration order, and lStructSize assumes exactly this size.
+            /// marshals the fields in declaration order, and lStructSize is set to its size.
             /// </summary>
             public int lStructSize = 0;
-            public int hwndOwner = 0;
-            public int hInstance = 0;
+            public IntPtr hwndOwner = IntPtr.Zero;
+            public IntPtr hInstance = IntPtr.Zero;
             public string lpstrFilter;
             public string lpstrCustomFilter = null;
             public int nMaxCustomFilter = 0;
@@ -136,8 +136,8 @@ namespace drabedor
             public short nFileOffset = 0;
             public short nFileExtension = 0;
             public string lpstrdefext = null;
-            public int lCustData = 0;
-            public int lpfnHook = 0;
+            public IntPtr lCustData = IntPtr.Zero;
+            public IntPtr lpfnHook = IntPtr.Zero;
             public string lpTemplateName = null;
         }
     }

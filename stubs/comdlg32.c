@@ -9,11 +9,12 @@
 #include <stdlib.h>
 #include <string.h>
 
-/* CommonDialog.OpenFileName as Mono marshals it: ints and UTF-8 string pointers. */
+/* CommonDialog.OpenFileName as Mono marshals it: ints, pointer-sized handles and UTF-8 string
+   pointers. */
 typedef struct {
     int lStructSize;
-    int hwndOwner;
-    int hInstance;
+    void *hwndOwner;
+    void *hInstance;
     const char *lpstrFilter;
     const char *lpstrCustomFilter;
     int nMaxCustomFilter;
@@ -28,8 +29,8 @@ typedef struct {
     short nFileOffset;
     short nFileExtension;
     const char *lpstrdefext;
-    int lCustData;
-    int lpfnHook;
+    long lCustData;
+    void *lpfnHook;
     const char *lpTemplateName;
 } OPENFILENAME;
 
@@ -39,7 +40,8 @@ static int ask(OPENFILENAME *ofn)
     const char *answer = getenv("COMDLG32_FILE");
     size_t len;
 
-    if (ofn == NULL || ofn->lpstrFile == NULL || ofn->nMaxFile < 1)
+    /* As the real call does, a caller whose lStructSize is not this layout's size is refused. */
+    if (ofn == NULL || ofn->lStructSize != (int)sizeof *ofn || ofn->lpstrFile == NULL || ofn->nMaxFile < 1)
         return 0;
     if (answer == NULL) {
         fprintf(stderr, "%s\n", ofn->lpstrTitle != NULL ? ofn->lpstrTitle : "");

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -32,6 +33,10 @@ namespace drabedor.Tests
                 Assert.Equal("1234", form.P1_1_MaxHP.Text);
                 Assert.EndsWith("[save]", form.Text);
             }
+            // A 64-bit process may have a handle past 32 bits.
+            Environment.SetEnvironmentVariable("COMDLG32_FILE", save);
+            Assert.Equal(save, new CommonDialog().OpenFileDialog(new IntPtr(0x80001234), "", "", ""));
+            Environment.SetEnvironmentVariable("COMDLG32_FILE", null);
         }
 
         [Fact]
