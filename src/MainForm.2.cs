@@ -153,8 +153,11 @@ namespace drabedor
             {
                 Byte[] bytes =
                 System.Text.Encoding.GetEncoding("Shift_JIS").GetBytes(CheckTextBox.Text);
-                InputMember = System.Text.Encoding.GetEncoding("Shift_JIS").
-                                 GetString(bytes, 0, MaxByteLength);
+                // Without a flush, a lead byte whose trail byte was cut off stays in the decoder,
+                // so the text ends with the last whole character.
+                char[] chars = new char[MaxByteLength];
+                InputMember = new String(chars, 0, System.Text.Encoding.GetEncoding("Shift_JIS").
+                                 GetDecoder().GetChars(bytes, 0, MaxByteLength, chars, 0, false));
             }
             // The shortened text is only returned, never written back to the box.
             return InputMember;

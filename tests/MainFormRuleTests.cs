@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,6 +19,18 @@ namespace drabedor.Tests
                 form.P2_1_ItemCount.Text = "x";
                 Assert.Equal("", form.P2_1_ItemCount.Text);
                 Assert.Equal(0, Helpers.Edit(form).DataBuffer.Item1[0]);
+            }
+        }
+
+        [Fact]
+        public void TextIsShortenedToWholeShiftJisCharacters()
+        {
+            using (MainForm form = Helpers.Start())
+            {
+                TextBox box = new TextBox();
+                box.Text = "あいう";
+                object text = typeof(MainForm).GetMethod("IsStringLength", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { box, 5 });
+                Assert.Equal("あい", text);
             }
         }
 
