@@ -531,9 +531,9 @@ namespace drabedor
                 try
                 {
                     FileInfo fileInfo = new FileInfo(this.WorkFilePath);
-                    // Proceeds only when the work file is exactly DataSize bytes long; otherwise
-                    // the save data is never opened.
-                    if (fileInfo.Exists && fileInfo.Length == this.DataSize)
+                    // Proceeds only when the work file is exactly WorkFileSize bytes long, as
+                    // CreateWorkFile made it; otherwise the save data is never opened.
+                    if (fileInfo.Exists && fileInfo.Length == this.WorkFileSize)
                     {
                         FileInfo fileInfo2 = new FileInfo(this.SaveDataFilePath);
                         // The block is located again on every save, so the offset reflects the

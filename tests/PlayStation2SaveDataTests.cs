@@ -70,13 +70,22 @@ namespace drabedor.Tests
         }
 
         [Fact]
-        public void SaveRefusesAWorkFileOfAnotherLength()
+        public void SaveTakesAWorkFileOfItsSizeAndRefusesAnotherLength()
         {
             byte[] psu = new byte[512].Concat(SystemDataTests.PsuEntry(Name, Block)).ToArray();
             string path = Write("save.psu", psu);
             PlayStation2SaveData data = Data(path);
+            data.WorkFileSize = Block.Length + 0x20;
+            data.WorkFileDataStartAddress = 0x10;
             Assert.True(data.CreateWorkFile());
-            File.WriteAllBytes(WorkFile, new byte[Block.Length + 1]);
+            byte[] work = File.ReadAllBytes(WorkFile);
+            work[0x10 + 5] ^= 0xFF;
+            File.WriteAllBytes(WorkFile, work);
+            Assert.True(data.SaveWorkFile());
+            psu[1024 + 5] ^= 0xFF;
+            Assert.Equal(psu, File.ReadAllBytes(path));
+
+            File.WriteAllBytes(WorkFile, new byte[Block.Length + 0x21]);
             Assert.False(data.SaveWorkFile());
             Assert.Equal(psu, File.ReadAllBytes(path));
         }
