@@ -499,9 +499,9 @@ namespace drabedor
         AutoRunButton6.Enabled = perDataEnable[10];
         SystemDataButton.Enabled = perDataEnable[11];
         SystemTab.Enabled = perDataEnable[12];
-        if (SaveDataEdit.SaveData3.SaveDataFilePath != "")
+        if (SaveDataEdit.SaveData2.SaveDataFilePath != "")
         {
-         this.Text = SaveDataEdit.GetGameTitle() + " [" + Path.GetFileName(SaveDataEdit.SaveData3.SaveDataFilePath) + "]";
+         this.Text = SaveDataEdit.GetGameTitle() + " [" + Path.GetFileName(SaveDataEdit.SaveData2.SaveDataFilePath) + "]";
         }
         else
         {
