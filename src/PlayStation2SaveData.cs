@@ -328,6 +328,8 @@ namespace drabedor
             long StartAddress = -1;
             MemoryStream memoryStream = new MemoryStream();
             bool result = false;
+            BinaryReader reader = null;
+            BinaryWriter write = null;
             if (ExportPropertyCheck(OpenFilePath, ExportFilePath))
             {
                 try
@@ -353,8 +355,8 @@ namespace drabedor
                     // file is opened for writing then.
                     if (StartAddress != -1)
                     {
-                        BinaryReader reader = new BinaryReader(File.Open(OpenFilePath, FileMode.Open));
-                        BinaryWriter write = new BinaryWriter(File.Open(ExportFilePath, FileMode.OpenOrCreate));
+                        reader = new BinaryReader(File.Open(OpenFilePath, FileMode.Open));
+                        write = new BinaryWriter(File.Open(ExportFilePath, FileMode.Create));
 
                         if (BinaryFileHandler.WriterBytes(write, 0, memoryStream.ToArray()))
                         {
@@ -371,7 +373,15 @@ namespace drabedor
                 }
                 catch
                 {
-
+                    // Closes what was opened before the failure, so no file stays locked.
+                    if (reader != null)
+                    {
+                        reader.Close();
+                    }
+                    if (write != null)
+                    {
+                        write.Close();
+                    }
                 }
             }
             return result;
@@ -387,6 +397,8 @@ namespace drabedor
             long StartAddress = -1;
             MemoryStream memoryStream = new MemoryStream();
             bool result = false;
+            BinaryReader reader = null;
+            BinaryWriter write = null;
             if (InportPropertyCheck(OpenFilePath, InportFilePath))
             {
                 try
@@ -413,8 +425,8 @@ namespace drabedor
                         }
                         if (StartAddress != -1)
                         {
-                            BinaryReader reader = new BinaryReader(File.Open(OpenFilePath, FileMode.Open));
-                            BinaryWriter write = new BinaryWriter(File.Open(InportFilePath, FileMode.OpenOrCreate));
+                            reader = new BinaryReader(File.Open(OpenFilePath, FileMode.Open));
+                            write = new BinaryWriter(File.Open(InportFilePath, FileMode.OpenOrCreate));
                             byte[] temp = BinaryFileHandler.ReadBytes(reader, 0, this.DataSize);
 
                             // Guards against a short read; only a full block is written back.
@@ -434,7 +446,15 @@ namespace drabedor
                 }
                 catch
                 {
-
+                    // Closes what was opened before the failure, so no file stays locked.
+                    if (reader != null)
+                    {
+                        reader.Close();
+                    }
+                    if (write != null)
+                    {
+                        write.Close();
+                    }
                 }
             }
             return result;
@@ -448,6 +468,8 @@ namespace drabedor
             long StartAddress = -1;
             MemoryStream memoryStream = new MemoryStream();
             bool result = false;
+            BinaryReader reader = null;
+            BinaryWriter write = null;
             if (PropertyCheck())
             {
                 try
@@ -496,8 +518,8 @@ namespace drabedor
                         // WorkFileSize 0x2000, WorkFileDataStartAddress 0x100 and DataSize 0x1000
                         // leave zeros in 0x0-0xFF and 0x1100-0x1FFF.
                         memoryStream.SetLength(this.WorkFileSize);
-                        BinaryReader reader = new BinaryReader(File.Open(this.SaveDataFilePath, FileMode.Open));
-                        BinaryWriter write = new BinaryWriter(File.Open(this.WorkFilePath, FileMode.OpenOrCreate));
+                        reader = new BinaryReader(File.Open(this.SaveDataFilePath, FileMode.Open));
+                        write = new BinaryWriter(File.Open(this.WorkFilePath, FileMode.OpenOrCreate));
 
                         if (BinaryFileHandler.WriterBytes(write, 0, memoryStream.ToArray()))
                         {
@@ -512,7 +534,15 @@ namespace drabedor
                 }
                 catch
                 {
-
+                    // Closes what was opened before the failure, so no file stays locked.
+                    if (reader != null)
+                    {
+                        reader.Close();
+                    }
+                    if (write != null)
+                    {
+                        write.Close();
+                    }
                 }
             }
             return result;
@@ -526,6 +556,8 @@ namespace drabedor
             long StartAddress = -1;
             MemoryStream memoryStream = new MemoryStream();
             bool result = false;
+            BinaryReader reader = null;
+            BinaryWriter write = null;
             if (PropertyCheck())
             {
                 try
@@ -557,8 +589,8 @@ namespace drabedor
                         }
                         if (StartAddress != -1)
                         {
-                            BinaryReader reader = new BinaryReader(File.Open(this.WorkFilePath, FileMode.Open));
-                            BinaryWriter write = new BinaryWriter(File.Open(this.SaveDataFilePath, FileMode.OpenOrCreate));
+                            reader = new BinaryReader(File.Open(this.WorkFilePath, FileMode.Open));
+                            write = new BinaryWriter(File.Open(this.SaveDataFilePath, FileMode.OpenOrCreate));
                             // Reads from the same offset at which CreateWorkFile placed the block.
                             byte[] temp = BinaryFileHandler.ReadBytes(reader, this.WorkFileDataStartAddress, this.DataSize);
 
@@ -576,7 +608,15 @@ namespace drabedor
                 }
                 catch
                 {
-
+                    // Closes what was opened before the failure, so no file stays locked.
+                    if (reader != null)
+                    {
+                        reader.Close();
+                    }
+                    if (write != null)
+                    {
+                        write.Close();
+                    }
                 }
             }
             return result;
@@ -612,6 +652,7 @@ namespace drabedor
             long AttributeDataSize = 0;
             string AttributeDataName = "";
             long StartAddress = -1;
+            BinaryReader reader = null;
             if (!GetStartAddressPropertyCheck(FilePath))
             {
                 return StartAddress;
@@ -624,7 +665,7 @@ namespace drabedor
                 // followed by its data.
                 long address = 512;
 
-                BinaryReader reader = new BinaryReader(File.Open(FilePath, FileMode.Open));
+                reader = new BinaryReader(File.Open(FilePath, FileMode.Open));
                 // Stops at the first match or at end of file; a size of zero still advances by the
                 // 512-byte header.
                 while (StartAddress == -1 && address < fileLength)
@@ -637,8 +678,8 @@ namespace drabedor
                     if (HeadInfoFlg == "1784" || HeadInfoFlg == "9784")
                     {
                         // DataName is matched as a prefix; a stored name shorter than DataName
-                        // makes Substring throw, and the catch returns -1.
-                        if (AttributeDataSize == this.DataSize && AttributeDataName.Substring(0, this.DataName.Length) == this.DataName)
+                        // does not match, and the scan goes on to the next entry.
+                        if (AttributeDataSize == this.DataSize && AttributeDataName.StartsWith(this.DataName, StringComparison.Ordinal))
                         {
                             StartAddress = address + 512;
                             break;
@@ -657,7 +698,11 @@ namespace drabedor
             }
             catch
             {
-
+                // Closes the file when a header fails to parse, so it does not stay locked.
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
             return StartAddress;
         }
@@ -672,6 +717,7 @@ namespace drabedor
             long AttributeDataSize = 0;
             string AttributeDataName = "";
             long StartAddress = -1;
+            BinaryReader reader = null;
             if (!GetStartAddressPropertyCheck(FilePath))
             {
                 return StartAddress;
@@ -683,7 +729,7 @@ namespace drabedor
                 long fileLength = fileInfo.Length - 4;
                 long address = 0;
 
-                BinaryReader reader = new BinaryReader(File.Open(FilePath, FileMode.Open));
+                reader = new BinaryReader(File.Open(FilePath, FileMode.Open));
 
                 // Skips five leading blocks, each a 4-byte length followed by that many bytes.
                 // Example: five lengths of 0x10 leave address at 5 * (0x10 + 4) = 0x64.
@@ -704,7 +750,7 @@ namespace drabedor
                     AttributeDataName = BinaryFileHandler.ReadString(reader, address + 2);
                     if (HeadInfoFlg == "8417" || HeadInfoFlg == "8497")
                     {
-                        if (AttributeDataSize == this.DataSize && AttributeDataName.Substring(0, this.DataName.Length) == this.DataName)
+                        if (AttributeDataSize == this.DataSize && AttributeDataName.StartsWith(this.DataName, StringComparison.Ordinal))
                         {
                             // The data begins right after the entry's header.
                             StartAddress = address + Convert.ToInt64(BinaryFileHandler.ReadBytesString(reader, address, 2, 0), 16);
@@ -719,7 +765,11 @@ namespace drabedor
             }
             catch
             {
-
+                // Closes the file when a header fails to parse, so it does not stay locked.
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
             return StartAddress;
         }
@@ -734,6 +784,7 @@ namespace drabedor
             long AttributeDataSize = 0;
             string AttributeDataName = "";
             long StartAddress = -1;
+            BinaryReader reader = null;
             if (!GetStartAddressPropertyCheck(FilePath))
             {
                 return StartAddress;
@@ -746,7 +797,7 @@ namespace drabedor
                 // MEM has one 4-byte lead-in and one 2-byte-length block before its entries; the
                 // entry layout is the same as DM2.
                 address = address + 4;
-                BinaryReader reader = new BinaryReader(File.Open(FilePath, FileMode.Open));
+                reader = new BinaryReader(File.Open(FilePath, FileMode.Open));
                 address = address + Convert.ToInt64(BinaryFileHandler.ReadBytesString(reader, address, 2, 0), 16);
 
                 while (StartAddress == -1 && address < fileLength)
@@ -756,7 +807,7 @@ namespace drabedor
                     AttributeDataName = BinaryFileHandler.ReadString(reader, address + 2);
                     if (HeadInfoFlg == "8417" || HeadInfoFlg == "8497")
                     {
-                        if (AttributeDataSize == this.DataSize && AttributeDataName.Substring(0, this.DataName.Length) == this.DataName)
+                        if (AttributeDataSize == this.DataSize && AttributeDataName.StartsWith(this.DataName, StringComparison.Ordinal))
                         {
                             StartAddress = address + Convert.ToInt64(BinaryFileHandler.ReadBytesString(reader, address, 2, 0), 16);
                             break;
@@ -768,7 +819,11 @@ namespace drabedor
             }
             catch
             {
-
+                // Closes the file when a header fails to parse, so it does not stay locked.
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
             return StartAddress;
         }
