@@ -335,139 +335,150 @@ namespace drabedor
 			FileStream ReadDataStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
 			BinaryReader ReadDataFileReader = new BinaryReader(ReadDataStream);
 			BinaryWriter ReadDataFileWriter = new BinaryWriter(ReadDataStream);
-			//キャラクタParam
-			for (long Loop = 0; Loop < DataBuffer.CharacterData.Length; Loop ++)
+			try
 			{
-				DataBuffer.CharacterData[Loop].Initialize();
-				// Each of the 8 characters has a 0x3F40-byte record. Character 2's NowHP is at
-				// 0x15CD4 + 2 * 0x3F40 = 0x1DB54, and its SP pair is at 0x18180 + 0x7E80 =
-				// 0x20000.
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000000, 4, 1);
-				// Values arrive as 8 hex digits. Convert.ToInt32 with base 16 reads them as two's
-				// complement, so "FFFFFFFF" becomes -1, and ToString("X8") in SaveDataFile writes
-				// the same digits back.
-				DataBuffer.CharacterData[Loop].NowHP = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000004, 4, 1);
-				DataBuffer.CharacterData[Loop].NowTP = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000008, 4, 1);
-				DataBuffer.CharacterData[Loop].MaxHP = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x0000000C, 4, 1);
-				DataBuffer.CharacterData[Loop].MaxTP = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000014, 4, 1);
-				DataBuffer.CharacterData[Loop].EXP = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000020, 4, 1);
-				DataBuffer.CharacterData[Loop].BATK = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000024, 4, 1);
-				DataBuffer.CharacterData[Loop].MATK = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000028, 4, 1);
-				DataBuffer.CharacterData[Loop].BDEF = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x0000002C, 4, 1);
-				DataBuffer.CharacterData[Loop].MDEF = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000034, 4, 1);
-				DataBuffer.CharacterData[Loop].SPD = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000038, 4, 1);
-				DataBuffer.CharacterData[Loop].LUK = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x18180 + (0x00003F40 * Loop) + 0x00000000, 4, 1);
-				DataBuffer.CharacterData[Loop].NowSP = Convert.ToInt32(ResultData, 16);
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x18180 + (0x00003F40 * Loop) + 0x00000004, 4, 1);
-				DataBuffer.CharacterData[Loop].MaxSP = Convert.ToInt32(ResultData, 16);
-				// WkSP holds the edited maximum, while MaxSP keeps the loaded one, so SaveDataFile
-				// can shift NowSP by the difference.
-				DataBuffer.CharacterData[Loop].WkSP = DataBuffer.CharacterData[Loop].MaxSP;//ワーク用
+				//キャラクタParam
+				for (long Loop = 0; Loop < DataBuffer.CharacterData.Length; Loop ++)
+				{
+					DataBuffer.CharacterData[Loop].Initialize();
+					// Each of the 8 characters has a 0x3F40-byte record. Character 2's NowHP is at
+					// 0x15CD4 + 2 * 0x3F40 = 0x1DB54, and its SP pair is at 0x18180 + 0x7E80 =
+					// 0x20000.
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000000, 4, 1);
+					// Values arrive as 8 hex digits. Convert.ToInt32 with base 16 reads them as two's
+					// complement, so "FFFFFFFF" becomes -1, and ToString("X8") in SaveDataFile writes
+					// the same digits back.
+					DataBuffer.CharacterData[Loop].NowHP = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000004, 4, 1);
+					DataBuffer.CharacterData[Loop].NowTP = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000008, 4, 1);
+					DataBuffer.CharacterData[Loop].MaxHP = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x0000000C, 4, 1);
+					DataBuffer.CharacterData[Loop].MaxTP = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000014, 4, 1);
+					DataBuffer.CharacterData[Loop].EXP = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000020, 4, 1);
+					DataBuffer.CharacterData[Loop].BATK = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000024, 4, 1);
+					DataBuffer.CharacterData[Loop].MATK = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000028, 4, 1);
+					DataBuffer.CharacterData[Loop].BDEF = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x0000002C, 4, 1);
+					DataBuffer.CharacterData[Loop].MDEF = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000034, 4, 1);
+					DataBuffer.CharacterData[Loop].SPD = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000038, 4, 1);
+					DataBuffer.CharacterData[Loop].LUK = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x18180 + (0x00003F40 * Loop) + 0x00000000, 4, 1);
+					DataBuffer.CharacterData[Loop].NowSP = Convert.ToInt32(ResultData, 16);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x18180 + (0x00003F40 * Loop) + 0x00000004, 4, 1);
+					DataBuffer.CharacterData[Loop].MaxSP = Convert.ToInt32(ResultData, 16);
+					// WkSP holds the edited maximum, while MaxSP keeps the loaded one, so SaveDataFile
+					// can shift NowSP by the difference.
+					DataBuffer.CharacterData[Loop].WkSP = DataBuffer.CharacterData[Loop].MaxSP;//ワーク用
 
+				}
+				//アイテムデータ
+				AddressSeting.ItemAddress AddressSetingItemAddress = new AddressSeting.ItemAddress();
+				for (long Loop = 0; Loop < DataBuffer.Item1.Length; Loop ++)
+				{
+					// The item tables hold decimal offsets, unlike the hex literals elsewhere; for
+					// example, 70372 is 0x112E4. Entry i of each table pairs with element i of the
+					// DataBuffer array of the same name. So each table needs at least as many entries
+					// as that array has (47, 34, 150 and so on).
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item1[Loop], 4, 1);
+					DataBuffer.Item1[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				for (long Loop = 0; Loop < DataBuffer.Item2.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item2[Loop], 4, 1);
+					DataBuffer.Item2[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				for (long Loop = 0; Loop < DataBuffer.Item3.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item3[Loop], 4, 1);
+					DataBuffer.Item3[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				for (long Loop = 0; Loop < DataBuffer.Item4.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item4[Loop], 4, 1);
+					DataBuffer.Item4[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				for (long Loop = 0; Loop < DataBuffer.Item5.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item5[Loop], 4, 1);
+					DataBuffer.Item5[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				for (long Loop = 0; Loop < DataBuffer.Item6.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item6[Loop], 4, 1);
+					DataBuffer.Item6[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				for (long Loop = 0; Loop < DataBuffer.Item7.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item7[Loop], 4, 1);
+					DataBuffer.Item7[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				for (long Loop = 0; Loop < DataBuffer.Item8.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item8[Loop], 4, 1);
+					DataBuffer.Item8[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				for (long Loop = 0; Loop < DataBuffer.Item9.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item9[Loop], 4, 1);
+					DataBuffer.Item9[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				for (long Loop = 0; Loop < DataBuffer.Item10.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item10[Loop], 4, 1);
+					DataBuffer.Item10[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				//GALD
+				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x112D8, 4, 1);
+				DataBuffer.GALD = Convert.ToInt32(ResultData, 16);
+				//Luckyリング
+				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0xD5C8, 1);
+				// The ring is a single byte, parsed from two hex digits and written back with "X2".
+				DataBuffer.Ring = Convert.ToByte(ResultData, 16);
+				//パーティDataTop
+				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x112AC, 4, 1);
+				DataBuffer.PartyTop = Convert.ToInt32(ResultData, 16);
+				// The file stores the party top 1-based, and the buffer holds it 0-based for
+				// SelectedIndex. Example: a stored 3 becomes index 2, and a stored 0 becomes -1, which
+				// means no selection.
+				DataBuffer.PartyTop = DataBuffer.PartyTop - 1;
+				//パーティ
+				for (long Loop = 0; Loop < DataBuffer.Party.Length; Loop ++)
+				{
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x112B0 + (0x00000004 * Loop), 4, 1);
+					DataBuffer.Party[Loop] = Convert.ToInt32(ResultData, 16);
+				}
+				//レシピ
+				AddressSeting.RecipeAddress AddressSetingRecipeAddress = new AddressSeting.RecipeAddress();
+				for (long Loop = 0; Loop < DataBuffer.Recipe.Length; Loop ++)
+				{
+					// Recipe i is a single bit: bit number RecipeAddress.bit[i] (1 to 8) of byte
+					// RecipeAddress.Address[i]. The 41 flags span bytes 0x14C90-0x14C93 and
+					// 0x14C96-0x14C97. The two tables must stay the same length and in the same order.
+					ResultData = BinaryFileHandler.ReadBitsString(ReadDataFileReader, AddressSetingRecipeAddress.Address[Loop], AddressSetingRecipeAddress.bit[Loop], 1);
+					DataBuffer.Recipe[Loop] = Convert.ToInt32(ResultData, 16);
+				}
 			}
-			//アイテムデータ
-			AddressSeting.ItemAddress AddressSetingItemAddress = new AddressSeting.ItemAddress();
-			for (long Loop = 0; Loop < DataBuffer.Item1.Length; Loop ++)
+			catch
 			{
-				// The item tables hold decimal offsets, unlike the hex literals elsewhere; for
-				// example, 70372 is 0x112E4. Entry i of each table pairs with element i of the
-				// DataBuffer array of the same name. So each table needs at least as many entries
-				// as that array has (47, 34, 150 and so on).
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item1[Loop], 4, 1);
-				DataBuffer.Item1[Loop] = Convert.ToInt32(ResultData, 16);
+				// A file too short for these offsets fails to parse; the caller reports it.
+				return ResultFlag;
 			}
-			for (long Loop = 0; Loop < DataBuffer.Item2.Length; Loop ++)
+			finally
 			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item2[Loop], 4, 1);
-				DataBuffer.Item2[Loop] = Convert.ToInt32(ResultData, 16);
+				//クローズ
+				ReadDataFileWriter.Close();
+				// Closing the writer just above already closed the shared stream, so these calls only
+				// release the remaining wrappers.
+				ReadDataFileReader.Close();
+				ReadDataStream.Close();
 			}
-			for (long Loop = 0; Loop < DataBuffer.Item3.Length; Loop ++)
-			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item3[Loop], 4, 1);
-				DataBuffer.Item3[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			for (long Loop = 0; Loop < DataBuffer.Item4.Length; Loop ++)
-			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item4[Loop], 4, 1);
-				DataBuffer.Item4[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			for (long Loop = 0; Loop < DataBuffer.Item5.Length; Loop ++)
-			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item5[Loop], 4, 1);
-				DataBuffer.Item5[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			for (long Loop = 0; Loop < DataBuffer.Item6.Length; Loop ++)
-			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item6[Loop], 4, 1);
-				DataBuffer.Item6[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			for (long Loop = 0; Loop < DataBuffer.Item7.Length; Loop ++)
-			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item7[Loop], 4, 1);
-				DataBuffer.Item7[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			for (long Loop = 0; Loop < DataBuffer.Item8.Length; Loop ++)
-			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item8[Loop], 4, 1);
-				DataBuffer.Item8[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			for (long Loop = 0; Loop < DataBuffer.Item9.Length; Loop ++)
-			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item9[Loop], 4, 1);
-				DataBuffer.Item9[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			for (long Loop = 0; Loop < DataBuffer.Item10.Length; Loop ++)
-			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSetingItemAddress.Item10[Loop], 4, 1);
-				DataBuffer.Item10[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			//GALD
-			ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x112D8, 4, 1);
-			DataBuffer.GALD = Convert.ToInt32(ResultData, 16);
-			//Luckyリング
-			ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0xD5C8, 1);
-			// The ring is a single byte, parsed from two hex digits and written back with "X2".
-			DataBuffer.Ring = Convert.ToByte(ResultData, 16);
-			//パーティDataTop
-			ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x112AC, 4, 1);
-			DataBuffer.PartyTop = Convert.ToInt32(ResultData, 16);
-			// The file stores the party top 1-based, and the buffer holds it 0-based for
-			// SelectedIndex. Example: a stored 3 becomes index 2, and a stored 0 becomes -1, which
-			// means no selection.
-			DataBuffer.PartyTop = DataBuffer.PartyTop - 1;
-			//パーティ
-			for (long Loop = 0; Loop < DataBuffer.Party.Length; Loop ++)
-			{
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x112B0 + (0x00000004 * Loop), 4, 1);
-				DataBuffer.Party[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			//レシピ
-			AddressSeting.RecipeAddress AddressSetingRecipeAddress = new AddressSeting.RecipeAddress();
-			for (long Loop = 0; Loop < DataBuffer.Recipe.Length; Loop ++)
-			{
-				// Recipe i is a single bit: bit number RecipeAddress.bit[i] (1 to 8) of byte
-				// RecipeAddress.Address[i]. The 41 flags span bytes 0x14C90-0x14C93 and
-				// 0x14C96-0x14C97. The two tables must stay the same length and in the same order.
-				ResultData = BinaryFileHandler.ReadBitsString(ReadDataFileReader, AddressSetingRecipeAddress.Address[Loop], AddressSetingRecipeAddress.bit[Loop], 1);
-				DataBuffer.Recipe[Loop] = Convert.ToInt32(ResultData, 16);
-			}
-			//クローズ
-			ReadDataFileWriter.Close();
-			// Closing the writer just above already closed the shared stream, so these calls only
-			// release the remaining wrappers.
-			ReadDataFileReader.Close();
-			ReadDataStream.Close();
 			//データ表示用
 			if (this.ReadDataView())
 			{
