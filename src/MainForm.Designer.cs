@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace drabedor
-{
-    public partial class MainForm : Form
-    {
-    }
-}
