@@ -61,8 +61,7 @@ namespace drabedor
                 ofn.lpstrTitle = "ファイルを開く";
             }
 
-            // These are the same bits as OFN_EXPLORER, OFN_FILEMUSTEXIST and OFN_HIDEREADONLY.
-            ofn.flags = 0x00080000 | 0x00001000 | 0x00000004; //フラグ(共有ダイアログの動作をきめる)
+            ofn.flags = OFN_EXPLORER | OFN_FILEMUSTEXIST | OFN_HIDEREADONLY; //フラグ(共有ダイアログの動作をきめる)
 
             //Windowsのファイルを開く共有ダイアログを表示
             //[キャンセル]→0 [開く]→else
@@ -103,7 +102,7 @@ namespace drabedor
                 ofn.lpstrTitle = "ファイルの保存";
             }
             // Leaves out OFN_FILEMUSTEXIST so that a name which does not exist yet can be chosen.
-            ofn.flags = 0x00080000 | 0x00000004; //フラグ(共有ダイアログの動作をきめる)
+            ofn.flags = OFN_EXPLORER | OFN_HIDEREADONLY; //フラグ(共有ダイアログの動作をきめる)
 
             //Windowsのファイルを保存する共有ダイアログを表示
             //[キャンセル]→0 [保存]→else
