@@ -325,9 +325,8 @@ namespace drabedor
 		//Read
 		public bool OpenDataFile(string filePath)
 		{
-			// Reads the decoded file into DataBuffer and shows it. The offsets here and in
-			// SaveDataFile are written inline, so a change to the layout must be made in both
-			// methods.
+			// Reads the decoded file into DataBuffer and shows it. The offsets come from
+			// AddressSeting, which SaveDataFile writes back to.
 			bool ResultFlag = false;
 			//変数
 			string ResultData = "";
@@ -344,34 +343,34 @@ namespace drabedor
 					// Each of the 8 characters has a 0x3F40-byte record. Character 2's NowHP is at
 					// 0x15CD4 + 2 * 0x3F40 = 0x1DB54, and its SP pair is at 0x18180 + 0x7E80 =
 					// 0x20000.
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000000, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.NowHP + (0x00003F40 * Loop), 4, 1);
 					// Values arrive as 8 hex digits. Convert.ToInt32 with base 16 reads them as two's
 					// complement, so "FFFFFFFF" becomes -1, and ToString("X8") in SaveDataFile writes
 					// the same digits back.
 					DataBuffer.CharacterData[Loop].NowHP = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000004, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.NowTP + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].NowTP = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000008, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.MaxHP1 + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].MaxHP = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x0000000C, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.MaxTP1 + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].MaxTP = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000014, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.EXP + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].EXP = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000020, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.BATK + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].BATK = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000024, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.MATK + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].MATK = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000028, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.BDEF + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].BDEF = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x0000002C, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.MDEF + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].MDEF = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000034, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.SPD + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].SPD = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x15CD4 + (0x00003F40 * Loop) + 0x00000038, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.LUK + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].LUK = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x18180 + (0x00003F40 * Loop) + 0x00000000, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.NowSP + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].NowSP = Convert.ToInt32(ResultData, 16);
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x18180 + (0x00003F40 * Loop) + 0x00000004, 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.CharacterAddress.MaxSP + (0x00003F40 * Loop), 4, 1);
 					DataBuffer.CharacterData[Loop].MaxSP = Convert.ToInt32(ResultData, 16);
 					// WkSP holds the edited maximum, while MaxSP keeps the loaded one, so SaveDataFile
 					// can shift NowSP by the difference.
@@ -435,14 +434,14 @@ namespace drabedor
 					DataBuffer.Item10[Loop] = Convert.ToInt32(ResultData, 16);
 				}
 				//GALD
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x112D8, 4, 1);
+				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.GALD, 4, 1);
 				DataBuffer.GALD = Convert.ToInt32(ResultData, 16);
 				//Luckyリング
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0xD5C8, 1);
+				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.Ring, 1);
 				// The ring is a single byte, parsed from two hex digits and written back with "X2".
 				DataBuffer.Ring = Convert.ToByte(ResultData, 16);
 				//パーティDataTop
-				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x112AC, 4, 1);
+				ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.PartyTop, 4, 1);
 				DataBuffer.PartyTop = Convert.ToInt32(ResultData, 16);
 				// The file stores the party top 1-based, and the buffer holds it 0-based for
 				// SelectedIndex. Example: a stored 3 becomes index 2, and a stored 0 becomes -1, which
@@ -451,7 +450,7 @@ namespace drabedor
 				//パーティ
 				for (long Loop = 0; Loop < DataBuffer.Party.Length; Loop ++)
 				{
-					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, 0x112B0 + (0x00000004 * Loop), 4, 1);
+					ResultData = BinaryFileHandler.ReadBytesString(ReadDataFileReader, AddressSeting.Party + (0x00000004 * Loop), 4, 1);
 					DataBuffer.Party[Loop] = Convert.ToInt32(ResultData, 16);
 				}
 				//レシピ
@@ -587,26 +586,26 @@ namespace drabedor
 			//キャラクタParam
 			for (long Loop = 0; Loop < DataBuffer.CharacterData.Length; Loop ++)
 			{
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000000, DataBuffer.CharacterData[Loop].NowHP.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000004, DataBuffer.CharacterData[Loop].NowTP.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000008, DataBuffer.CharacterData[Loop].MaxHP.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x0000000C, DataBuffer.CharacterData[Loop].MaxTP.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.NowHP + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].NowHP.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.NowTP + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].NowTP.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.MaxHP1 + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].MaxHP.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.MaxTP1 + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].MaxTP.ToString("X8"), 1);
 				// MaxHP and MaxTP are stored twice, at +0x08/+0x0C and +0x18/+0x1C, and both
 				// copies are written from the same value.
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000018, DataBuffer.CharacterData[Loop].MaxHP.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x0000001C, DataBuffer.CharacterData[Loop].MaxTP.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000014, DataBuffer.CharacterData[Loop].EXP.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000020, DataBuffer.CharacterData[Loop].BATK.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000024, DataBuffer.CharacterData[Loop].MATK.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000028, DataBuffer.CharacterData[Loop].BDEF.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x0000002C, DataBuffer.CharacterData[Loop].MDEF.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000034, DataBuffer.CharacterData[Loop].SPD.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x15CD4 + (0x00003F40 * Loop) + 0x00000038, DataBuffer.CharacterData[Loop].LUK.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.MaxHP2 + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].MaxHP.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.MaxTP2 + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].MaxTP.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.EXP + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].EXP.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.BATK + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].BATK.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.MATK + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].MATK.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.BDEF + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].BDEF.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.MDEF + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].MDEF.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.SPD + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].SPD.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.LUK + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].LUK.ToString("X8"), 1);
 				//最大数の増減分を現在値へ反映
 				DataBuffer.CharacterData[Loop].NowSP = DataBuffer.CharacterData[Loop].NowSP + (DataBuffer.CharacterData[Loop].WkSP - DataBuffer.CharacterData[Loop].MaxSP);
 				DataBuffer.CharacterData[Loop].MaxSP = DataBuffer.CharacterData[Loop].WkSP;
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x18180 + (0x00003F40 * Loop) + 0x00000000, DataBuffer.CharacterData[Loop].NowSP.ToString("X8"), 1);
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x18180 + (0x00003F40 * Loop) + 0x00000004, DataBuffer.CharacterData[Loop].MaxSP.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.NowSP + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].NowSP.ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.CharacterAddress.MaxSP + (0x00003F40 * Loop), DataBuffer.CharacterData[Loop].MaxSP.ToString("X8"), 1);
 			}
 			//アイテムデータ
 			AddressSeting.ItemAddress AddressSetingItemAddress = new AddressSeting.ItemAddress();
@@ -651,16 +650,16 @@ namespace drabedor
 				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSetingItemAddress.Item10[Loop], DataBuffer.Item10[Loop].ToString("X8"), 1);
 			}
 			//GALD
-			BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x112D8, DataBuffer.GALD.ToString("X8"), 1);
+			BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.GALD, DataBuffer.GALD.ToString("X8"), 1);
 			//Luckyリング
-			BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0xD5C8, DataBuffer.Ring.ToString("X2"));
+			BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.Ring, DataBuffer.Ring.ToString("X2"));
 			//パーティDataTop
 			DataBuffer.PartyTop = DataBuffer.PartyTop + 1;
-			BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x112AC, DataBuffer.PartyTop.ToString("X8"), 1);
+			BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.PartyTop, DataBuffer.PartyTop.ToString("X8"), 1);
 			//パーティ
 			for (long Loop = 0; Loop < DataBuffer.Party.Length; Loop ++)
 			{
-				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, 0x112B0 + (0x00000004 * Loop), DataBuffer.Party[Loop].ToString("X8"), 1);
+				BinaryFileHandler.WriterBytesString(WriteDataFileWriter, AddressSeting.Party + (0x00000004 * Loop), DataBuffer.Party[Loop].ToString("X8"), 1);
 			}
 			//レシピ
 			AddressSeting.RecipeAddress AddressSetingRecipeAddress = new AddressSeting.RecipeAddress();
