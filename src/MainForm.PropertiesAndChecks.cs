@@ -46,8 +46,8 @@ namespace drabedor
         private long IsNumeric(TextBox CheckTextBox, long MaxNum, long MinNum)
         {
             string StrMaxNum = "0";
-            long NumMaxNum = (long)0;
-            long NumMaxNum2 = (long)0;
+            long NumMaxNum = 0;
+            long NumMaxNum2 = 0;
             // Empty text parses as "0" and "-" as -1, and both are still clamped, but the text
             // itself is left alone so the user can keep typing. With MinNum 1, empty input returns
             // 1 while the box stays blank.
@@ -108,9 +108,8 @@ namespace drabedor
         /// </summary>
         private int IsNumeric(TextBox CheckTextBox, int MaxNum, int MinNum)
         {
-            long NumMaxNum = (long)0;
-            int NumMaxNum2 = (int)0;
-            NumMaxNum = IsNumeric(CheckTextBox, (long)MaxNum, (long)MinNum);
+            long NumMaxNum = IsNumeric(CheckTextBox, (long)MaxNum, (long)MinNum);
+            int NumMaxNum2 = 0;
             try
             {
                 // The long result is 0 or clamped to int bounds, so the cast keeps the value.
@@ -125,9 +124,8 @@ namespace drabedor
         /// </summary>
         private Byte IsNumeric(TextBox CheckTextBox, Byte MaxNum, Byte MinNum)
         {
-            long NumMaxNum = (long)0;
-            Byte NumMaxNum2 = (Byte)0;
-            NumMaxNum = IsNumeric(CheckTextBox, (long)MaxNum, (long)MinNum);
+            long NumMaxNum = IsNumeric(CheckTextBox, (long)MaxNum, (long)MinNum);
+            Byte NumMaxNum2 = 0;
             try
             {
                 NumMaxNum2 = (Byte)NumMaxNum;
