@@ -45,9 +45,9 @@ namespace drabedor
         /// </summary>
         private long IsNumeric(TextBox CheckTextBox, long MaxNum, long MinNum)
         {
-            string StrMaxNum = "0";
-            long NumMaxNum = 0;
-            long NumMaxNum2 = 0;
+            string StrNum = "0";
+            long NumValue = 0;
+            long NumResult = 0;
             // Empty text parses as "0" and "-" as -1, and both are still clamped, but the text
             // itself is left alone so the user can keep typing. With MinNum 1, empty input returns
             // 1 while the box stays blank.
@@ -55,34 +55,34 @@ namespace drabedor
             {
                 if (CheckTextBox.Text != "-")
                 {
-                    StrMaxNum = CheckTextBox.Text;
+                    StrNum = CheckTextBox.Text;
                 }
                 else
                 {
                     // "-"のみの場合は-1として扱う
-                    StrMaxNum = "-1";
+                    StrNum = "-1";
                 }
             }
             // If parsing fails (letters, or out of long range), the box is cleared and 0 is
             // returned without clamping.
             try
             {
-                NumMaxNum = Int64.Parse(StrMaxNum);
+                NumValue = Int64.Parse(StrNum);
                 try
                 {
-                    NumMaxNum2 = NumMaxNum;
+                    NumResult = NumValue;
                     // 数値が大きい場合に、最大値に置き換える
-                    if (NumMaxNum > MaxNum)
+                    if (NumValue > MaxNum)
                     {
-                        NumMaxNum2 = MaxNum;
+                        NumResult = MaxNum;
                     }
 
                     // 数値が小さい場合に、最小値に置き換える
-                    if (NumMaxNum < MinNum)
+                    if (NumValue < MinNum)
                     {
                         // This check comes after the maximum check, so MinNum wins if MinNum is
                         // greater than MaxNum.
-                        NumMaxNum2 = MinNum;
+                        NumResult = MinNum;
                     }
                     // 未入力でも"-"のみでもない場合は、
                     // TextBox.Textを変換後の値に置き換える
@@ -90,7 +90,7 @@ namespace drabedor
                     {
                         // This normalises the text, so "007" becomes "7", and "150" with MaxNum 99
                         // becomes "99".
-                        CheckTextBox.Text = NumMaxNum2.ToString();
+                        CheckTextBox.Text = NumResult.ToString();
                     }
                 }
                 catch { }
@@ -100,7 +100,7 @@ namespace drabedor
                 // 数値でない場合は、データを未入力にする
                 CheckTextBox.Text = "";
             }
-            return NumMaxNum2;
+            return NumResult;
         }
         /// <summary>
         /// 文字列が数値の場合、値を返し、数値が大きい場合か小さい場合は、
@@ -108,15 +108,15 @@ namespace drabedor
         /// </summary>
         private int IsNumeric(TextBox CheckTextBox, int MaxNum, int MinNum)
         {
-            long NumMaxNum = IsNumeric(CheckTextBox, (long)MaxNum, (long)MinNum);
-            int NumMaxNum2 = 0;
+            long NumValue = IsNumeric(CheckTextBox, (long)MaxNum, (long)MinNum);
+            int NumResult = 0;
             try
             {
                 // The long result is 0 or clamped to int bounds, so the cast keeps the value.
-                NumMaxNum2 = (int)NumMaxNum;
+                NumResult = (int)NumValue;
             }
             catch { }
-            return NumMaxNum2;
+            return NumResult;
         }
         /// <summary>
         /// 文字列が数値の場合、値を返し、数値が大きい場合か小さい場合は、
@@ -124,14 +124,14 @@ namespace drabedor
         /// </summary>
         private Byte IsNumeric(TextBox CheckTextBox, Byte MaxNum, Byte MinNum)
         {
-            long NumMaxNum = IsNumeric(CheckTextBox, (long)MaxNum, (long)MinNum);
-            Byte NumMaxNum2 = 0;
+            long NumValue = IsNumeric(CheckTextBox, (long)MaxNum, (long)MinNum);
+            Byte NumResult = 0;
             try
             {
-                NumMaxNum2 = (Byte)NumMaxNum;
+                NumResult = (Byte)NumValue;
             }
             catch { }
-            return NumMaxNum2;
+            return NumResult;
         }
 
         /// <summary>
@@ -140,14 +140,14 @@ namespace drabedor
         /// </summary>
         private String IsStringLength(TextBox CheckTextBox, int MaxByteLength)
         {
-            int IntMaxLength = 0;
+            int IntByteLength = 0;
             string InputMember = CheckTextBox.Text;
 
-            IntMaxLength = System.Text.Encoding.GetEncoding("Shift_JIS").
+            IntByteLength = System.Text.Encoding.GetEncoding("Shift_JIS").
                            GetByteCount(InputMember);
             // The limit counts Shift_JIS bytes, not characters. With a limit of 4, "あいう" (6 bytes)
             // becomes "あい".
-            if (IntMaxLength > MaxByteLength)
+            if (IntByteLength > MaxByteLength)
             {
                 Byte[] bytes =
                 System.Text.Encoding.GetEncoding("Shift_JIS").GetBytes(CheckTextBox.Text);
