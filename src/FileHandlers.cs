@@ -114,8 +114,7 @@ namespace drabedor
                     // "3412". Any other value keeps file order, "1234".
                     if (endian == 0)
                     {
-                        byte readByte = readFile.ReadByte();
-                        returnString = readByte.ToString("X2") + returnString;
+                        returnString = readFile.ReadByte().ToString("X2") + returnString;
                     }
                     else
                     {//リトルエンディアン
@@ -326,9 +325,7 @@ namespace drabedor
         //BigEndianで 文字長変わらず小文字の16進数文字列をバイトで指定してアドレスに書き込む
         public static bool WriterBytesString(BinaryWriter writerFile, long address, string writerBytesString)
         {
-            bool boolRetu = false;
-            boolRetu = WriterBytesString(writerFile, address, writerBytesString, 0);
-            return boolRetu;
+            return WriterBytesString(writerFile, address, writerBytesString, 0);
         }
 
         //指定ビット位置からビット長分の値を 16進数文字列で指定Adressに書き込む
