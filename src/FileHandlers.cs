@@ -24,7 +24,7 @@ namespace drabedor
         public static string GetKeyString(string iniFilePath, string appName, string keyName)
         {
             //戻り値関数を定義
-            string k_retu = string.Empty;
+            string keyString = string.Empty;
 
 
             try
@@ -33,7 +33,7 @@ namespace drabedor
                 if (File.Exists(iniFilePath) == false)
                 {
                     // A missing file returns "" without calling the API.
-                    return k_retu;
+                    return keyString;
                 }
 
                 //情報を格納するための変数を作る
@@ -43,7 +43,7 @@ namespace drabedor
 
                 // A missing key yields the "" default. Longer values are cut by the API to fit the
                 // 1024-character buffer, terminator included.
-                k_retu = retValue.ToString();
+                keyString = retValue.ToString();
             }
             catch
             {
@@ -51,7 +51,7 @@ namespace drabedor
 
             }
 
-            return k_retu;
+            return keyString;
         }
 
         public static void SetKeyString(string iniFilePath, string appName, string keyName, string keyData)
