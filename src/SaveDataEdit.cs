@@ -133,10 +133,6 @@ namespace drabedor
 				long KeyLength;
 				//暗号化の鍵ファイルから参照する位置
 				long KeySeek;
-				//鍵
-				byte CryptKeyValue;
-				byte DataKeyValue;
-				byte ResultDataValue;
 				long Loop;
 
 				try
@@ -145,14 +141,6 @@ namespace drabedor
 					CryptKey = BinaryFileHandler.ReadBytes(KeyFileRead, 0, KeyFileInfo.Length);
 
 					Data = BinaryFileHandler.ReadBytes(ReadDataFile, 0, ReadDataFile.BaseStream.Length);
-
-					BlockStartSeek = 0;
-					BlockElementSeek = 0;
-					KeyLength = 0;
-					KeySeek = 0;
-					CryptKeyValue = 0;
-					DataKeyValue = 0;
-					ResultDataValue = 0;
 
 					BlockStartSeek = Data[0x0004];//ブロック先頭位置
 					// Byte 4 sets the wrap length: with Data[4] = 0x10 the key index wraps by
@@ -180,10 +168,7 @@ namespace drabedor
 						// So the key file needs at least 0x4000 bytes. A shorter key, or a save
 						// shorter than 0x9337 bytes, throws inside the try, and the method returns
 						// false with nothing written.
-						DataKeyValue = Data[Loop];
-						CryptKeyValue = CryptKey[KeySeek];
-						ResultDataValue = (byte)(DataKeyValue ^ CryptKeyValue);
-						Data[Loop] = ResultDataValue;
+						Data[Loop] ^= CryptKey[KeySeek];
 
 						KeySeek -= KeyLength;
 						if (KeySeek < 0)
@@ -208,10 +193,7 @@ namespace drabedor
 					//0x0804f-0x08627
 					for (Loop = 0x0804f;Loop <= 0x08627;Loop ++)
 					{
-						DataKeyValue = Data[Loop];
-						CryptKeyValue = CryptKey[KeySeek];
-						ResultDataValue = (byte)(DataKeyValue ^ CryptKeyValue);
-						Data[Loop] = ResultDataValue;
+						Data[Loop] ^= CryptKey[KeySeek];
 
 						KeySeek -= KeyLength;
 						if (KeySeek < 0)
@@ -235,10 +217,7 @@ namespace drabedor
 					//0x0862b-0x09336
 					for (Loop = 0x0862b;Loop <= 0x09336;Loop ++)
 					{
-						DataKeyValue = Data[Loop];
-						CryptKeyValue = CryptKey[KeySeek];
-						ResultDataValue = (byte)(DataKeyValue ^ CryptKeyValue);
-						Data[Loop] = ResultDataValue;
+						Data[Loop] ^= CryptKey[KeySeek];
 
 						KeySeek -= KeyLength;
 						if (KeySeek < 0)
@@ -680,7 +659,6 @@ namespace drabedor
 		{
 			bool ResultFlag = false;
 			long CheckSum = 0;
-			CheckSum = 0;
 			// Sums the bytes from Plus+0x10 through Plus+0xDFF (0xDF0 bytes) into 16 bits. The
 			// result is stored as four hex digits at Plus+0x0C, which lies outside the summed
 			// range, so writing it does not change the sum. Masking at each step gives the same
@@ -748,10 +726,6 @@ namespace drabedor
 				long KeyLength;
 				//暗号化の鍵ファイルから参照する位置
 				long KeySeek;
-				//鍵
-				byte CryptKeyValue;
-				byte DataKeyValue;
-				byte ResultDataValue;
 				long Loop;
 
 				try
@@ -759,14 +733,6 @@ namespace drabedor
 					CryptKey = BinaryFileHandler.ReadBytes(KeyFileRead, 0, KeyFileRead.BaseStream.Length);
 
 					Data = BinaryFileHandler.ReadBytes(ReadDataFile, 0, ReadDataFile.BaseStream.Length);
-
-					BlockStartSeek = 0;
-					BlockElementSeek = 0;
-					KeyLength = 0;
-					KeySeek = 0;
-					CryptKeyValue = 0;
-					DataKeyValue = 0;
-					ResultDataValue = 0;
 
 					BlockStartSeek = Data[0x0004];//ブロック先頭位置
 					BlockElementSeek = 0x4000 - BlockStartSeek;//ブロック長
@@ -781,10 +747,7 @@ namespace drabedor
 					//0x00007-0x0da4d
 					for (Loop = 0x0007;Loop <= 0x0da4d;Loop ++)
 					{
-						DataKeyValue = Data[Loop];
-						CryptKeyValue = CryptKey[KeySeek];
-						ResultDataValue = (byte)(DataKeyValue ^ CryptKeyValue);
-						Data[Loop] = ResultDataValue;
+						Data[Loop] ^= CryptKey[KeySeek];
 
 						KeySeek -= KeyLength;
 						if (KeySeek < 0)
@@ -809,10 +772,7 @@ namespace drabedor
 					//0x1000b-0x24c92
 					for (Loop = 0x1000b;Loop <= 0x24c92;Loop ++)
 					{
-						DataKeyValue = Data[Loop];
-						CryptKeyValue = CryptKey[KeySeek];
-						ResultDataValue = (byte)(DataKeyValue ^ CryptKeyValue);
-						Data[Loop] = ResultDataValue;
+						Data[Loop] ^= CryptKey[KeySeek];
 
 						KeySeek -= KeyLength;
 						if (KeySeek < 0)
