@@ -482,8 +482,7 @@ namespace drabedor
      void SystemTab_SelectedIndexChanged(object sender, EventArgs e)
      {
       // Only the first page changes the buttons and title. Other pages leave them as they are.
-      int SelectPage = SystemTab.SelectedIndex;
-      switch (SelectPage)
+      switch (SystemTab.SelectedIndex)
       {
        case 0:
         OpenFileButton.Enabled = perDataEnable[0];
@@ -513,8 +512,7 @@ namespace drabedor
 
      void P1_Tab_SelectedIndexChanged(object sender, EventArgs e)
      {
-      int SelectPage = P1_Tab.SelectedIndex;
-      switch (SelectPage)
+      switch (P1_Tab.SelectedIndex)
       {
        case 0:
         // Exactly one of the three panels is visible for each tab page.
@@ -678,8 +676,7 @@ namespace drabedor
 
      void P2_Tab_SelectedIndexChanged(object sender, EventArgs e)
      {
-      int SelectPage = P2_Tab.SelectedIndex;
-      switch (SelectPage)
+      switch (P2_Tab.SelectedIndex)
       {
        case 0:
         // Exactly one of the five item panels is visible for each tab page.

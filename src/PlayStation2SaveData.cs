@@ -395,7 +395,6 @@ namespace drabedor
         public bool InportDataFile(string OpenFilePath, string InportFilePath)
         {
             long StartAddress = -1;
-            MemoryStream memoryStream = new MemoryStream();
             bool result = false;
             BinaryReader reader = null;
             BinaryWriter write = null;
@@ -554,7 +553,6 @@ namespace drabedor
         public bool SaveWorkFile()
         {
             long StartAddress = -1;
-            MemoryStream memoryStream = new MemoryStream();
             bool result = false;
             BinaryReader reader = null;
             BinaryWriter write = null;

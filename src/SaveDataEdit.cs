@@ -287,8 +287,7 @@ namespace drabedor
 			// this method.
 			FileStream ReadDataStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
 			BinaryReader ReadDataFile = new BinaryReader(ReadDataStream);
-			string SaveDataString = "";
-			SaveDataString = BinaryFileHandler.ReadBytesString(ReadDataFile, 0x0360, 4, 1);
+			string SaveDataString = BinaryFileHandler.ReadBytesString(ReadDataFile, 0x0360, 4, 1);
 			if (SaveDataString == "4"+"E4D07E9")
 			{
 				this.SaveDataFilePath = filePath;
@@ -464,7 +463,6 @@ namespace drabedor
 				this.MainForm.Text = this.GetGameTitle() + " [" + System.IO.Path.GetFileName(filePath) + "]";
 				ResultFlag = true;
 			}
-			ResultFlag = true;
 			return ResultFlag;
 		}
 		//データ表示用
