@@ -565,10 +565,10 @@ namespace drabedor
                     // CreateWorkFile made it; otherwise the save data is never opened.
                     if (fileInfo.Exists && fileInfo.Length == this.WorkFileSize)
                     {
-                        FileInfo fileInfo2 = new FileInfo(this.SaveDataFilePath);
+                        FileInfo saveFileInfo = new FileInfo(this.SaveDataFilePath);
                         // The block is located again on every save, so the offset reflects the
                         // container as it is now.
-                        switch (fileInfo2.Extension.ToLower())
+                        switch (saveFileInfo.Extension.ToLower())
                         {
                             case ".psu":
                                 StartAddress = this.GetPSUStartAddress(this.SaveDataFilePath);
