@@ -675,7 +675,6 @@ namespace drabedor
 		{
 			// Clears the path, deletes SaveData1's work file and disables the editing controls, so
 			// nothing acts on a closed save. The window title drops the file name.
-			SaveData1.SaveDataFilePath = "";
 			SaveData1.DeleteWorkFile();
 			SaveData1.SaveDataFilePath = "";
 			this.SaveDataFilePath = "";
